@@ -7,7 +7,6 @@ using Zalvotia.Abp.AspNetCore.Mvc.Ui.Theme.Web;
 using Zalvotia.Ics.MessageCenter.Web;
 using Bangle.Abp.TagHelperPlus;
 using Volo.Abp.AspNetCore.Mvc.Localization;
-using Volo.Abp.AspNetCore.Mvc.UI.Bundling;
 using Volo.Abp.AspNetCore.Mvc.UI.Theme.Shared;
 using Volo.Abp.Modularity;
 using Volo.Abp.UI.Navigation;

@@ -21,13 +21,11 @@ public class MeterReaderMenuContributor : IMenuContributor
         var l = context.GetLocalizer<MeterReaderResource>();
         var group = new ApplicationMenuItem("MeterReader", l["Menu:MeterReader"]);
 
-        // The super-record entry reuses the name of the plain record entry, so a user granted both
-        // permissions gets two items sharing one name.
         var SuperMeterReaderRecord = await context.IsGrantedAsync("MeterReader.MeterReaderSuperRecord");
         if (SuperMeterReaderRecord)
         {
             group.AddItem(new ApplicationMenuItem(
-            "MeterReader.MeterReaderRecord",
+            "MeterReader.MeterReaderSuperRecord",
             l["Menu:MeterReaderSuperRecord"],
             url: "/MeterReader/Records/SuperRecord",
             icon: null

@@ -9,7 +9,6 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Threading;
 using MQTTnet;
-using MQTTnet.Client;
 using Volo.Abp.MultiTenancy;
 
 namespace MeterReaderWeb.Pages
@@ -55,13 +54,14 @@ namespace MeterReaderWeb.Pages
         }
 
         private async Task PublishMqttMessage(string deviceId)
-        {   var mqttFactory = new MqttFactory();
+        {   var mqttFactory = new MqttClientFactory();
 
             using (var mqttClient = mqttFactory.CreateMqttClient())
             {
+                var mqtt = HttpContext.RequestServices.GetRequiredService<IConfiguration>().GetSection("Mqtt");
                 var options = new MqttClientOptionsBuilder()
                                         .WithClientId("meter_reader_web_app")
-                                        .WithTcpServer("mqtt.broker.example", 11883) // MQTT broker address and port
+                                        .WithTcpServer(mqtt["Host"], mqtt.GetValue<int>("Port")) // MQTT broker address and port
                                         .WithCredentials("<mqtt-username>", "<mqtt-password>") // Set username and password
                                         .WithCleanSession(true)
                                         .Build();

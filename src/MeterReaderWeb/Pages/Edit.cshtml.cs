@@ -7,7 +7,6 @@ using Zalvotia.Ics.MeterReader.EntityFrameworkCore;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Threading;
 using MQTTnet;
-using MQTTnet.Client;
 
 namespace MeterReaderWeb.Pages
 {
@@ -76,13 +75,14 @@ namespace MeterReaderWeb.Pages
         }
 
          private async Task PublishMqttMessage(string deviceId)
-        {   var mqttFactory = new MqttFactory();
+        {   var mqttFactory = new MqttClientFactory();
 
             using (var mqttClient = mqttFactory.CreateMqttClient())
             {
+                var mqtt = HttpContext.RequestServices.GetRequiredService<IConfiguration>().GetSection("Mqtt");
                 var options = new MqttClientOptionsBuilder()
                                         .WithClientId("meter_reader_web_app")
-                                        .WithTcpServer("mqtt.broker.example", 11883) // MQTT broker address and port
+                                        .WithTcpServer(mqtt["Host"], mqtt.GetValue<int>("Port")) // MQTT broker address and port
                                         .WithCredentials("<mqtt-username>", "<mqtt-password>") // Set username and password
                                         .WithCleanSession(true)
                                         .Build();
