@@ -4,6 +4,8 @@ using Microsoft.AspNetCore.Mvc;
 using Volo.Abp.Application.Dtos;
 using Zalvotia.Ics.MeterReader.Clients;
 using Zalvotia.Ics.MeterReader.Clients.Dtos;
+using Zalvotia.Ics.MeterReader.Records;
+using Zalvotia.Ics.MeterReader.Records.Dtos;
 
 namespace Zalvotia.Ics.MeterReader.Web.Controllers;
 
@@ -16,4 +18,9 @@ public class MeterReaderController : ControllerBase
     [HttpGet("clients")]
     public Task<ListResultDto<MeterReaderClientDto>> GetClientsAsync([FromServices] IMeterReaderClientAppService service, string? name, string? code)
         => service.GetListAsync(name, code);
+
+    [HttpGet("plans")]
+    public Task<ListResultDto<MeterReaderPlanDto>> GetPlansAsync([FromServices] IMeterReaderPlanAppService service,
+        Guid? clientId, DateTime? startTime, DateTime? endTime)
+        => service.GetListAsync(clientId, startTime, endTime);
 }
