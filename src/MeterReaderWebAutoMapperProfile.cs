@@ -4,6 +4,7 @@ using Zalvotia.Ics.MeterReader.Web.Pages.MeterReader.Clients.MeterReaderClient.V
 using Zalvotia.Ics.MeterReader.Web.Pages.MeterReader.Records.MeterReaderPlan.ViewModels;
 using Zalvotia.Ics.MeterReader.Clients.Dtos;
 using Zalvotia.Ics.MeterReader.Web.Pages.MeterReader.Records.SuperRecord.ViewModels;
+using RecordViewModels = Zalvotia.Ics.MeterReader.Web.Pages.MeterReader.Records.MeterReaderRecord.ViewModels;
 namespace Zalvotia.Ics.MeterReader.Web;
 
 /// <summary>
@@ -31,5 +32,7 @@ public class MeterReaderWebAutoMapperProfile : Profile
         // as an update DTO.
         CreateMap<MeterReaderRecordDto, EditMeterReaderRecordViewModel>();
         CreateMap<EditMeterReaderRecordViewModel, UpdateMeterReaderRecordDto>();
+        CreateMap<MeterReaderRecordDto, RecordViewModels.EditMeterReaderRecordViewModel>();
+        CreateMap<RecordViewModels.EditMeterReaderRecordViewModel, UpdateMeterReaderRecordDto>();
     }
 }

@@ -23,4 +23,8 @@ public class MeterReaderController : ControllerBase
     public Task<ListResultDto<MeterReaderPlanDto>> GetPlansAsync([FromServices] IMeterReaderPlanAppService service,
         Guid? clientId, DateTime? startTime, DateTime? endTime)
         => service.GetListAsync(clientId, startTime, endTime);
+
+    [HttpGet("records")]
+    public Task<ListResultDto<MeterReaderRecordDto>> GetRecordsAsync([FromServices] IMeterReaderSuperRecordAppService service, string? deviceNo)
+        => service.GetListAsync(deviceNo);
 }

@@ -38,10 +38,10 @@ public class CreateModalModel : MeterReaderPageModel
 
     public virtual async Task OnGetAsync()
     {
-        // Loads every client for the selection list; the option value is the client Id as a
-        // string.
+        // Loads every client for the selection list; the option value is the client's Code, the
+        // device number that the upload needs.
         var client = await _clientService.GetAllListAsync();
-        ClientDto = client.Items.Select(item => new SelectListItem(item.Name, item.Id.ToString())).ToList();
+        ClientDto = client.Items.Select(item => new SelectListItem(item.Name, item.Code)).ToList();
     }
 
     public virtual async Task<IActionResult> OnPostAsync()
