@@ -27,4 +27,9 @@ public class MeterReaderController : ControllerBase
     [HttpGet("records")]
     public Task<ListResultDto<MeterReaderRecordDto>> GetRecordsAsync([FromServices] IMeterReaderSuperRecordAppService service, string? deviceNo)
         => service.GetListAsync(deviceNo);
+
+    [HttpGet("records/alarms")]
+    public Task<ListResultDto<MeterReaderRecordDto>> GetAlarmRecordsAsync([FromServices] IMeterReaderSuperRecordAppService service,
+        Guid? clientId, DateTime? startTime, DateTime? endTime)
+        => service.GetAlarmListAsync(clientId, startTime, endTime);
 }

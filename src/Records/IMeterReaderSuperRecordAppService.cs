@@ -12,6 +12,9 @@ public interface IMeterReaderSuperRecordAppService
     /// <summary>Records whose DeviceNo contains the given text, newest first.</summary>
     Task<ListResultDto<MeterReaderRecordDto>> GetListAsync(string? deviceNo);
 
+    /// <summary>Records above their plan, of the client, from startTime through the whole day of endTime, newest first.</summary>
+    Task<ListResultDto<MeterReaderRecordDto>> GetAlarmListAsync(Guid? clientId, DateTime? startTime, DateTime? endTime);
+
     Task<MeterReaderRecordDto> CreateAsync(CreateMeterReaderRecordDto input);
 
     Task<MeterReaderRecordDto> UpdateAsync(Guid id, UpdateMeterReaderRecordDto input);

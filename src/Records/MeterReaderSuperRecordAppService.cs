@@ -28,6 +28,18 @@ public class MeterReaderSuperRecordAppService(MeterReaderDbContext dbContext, IM
         return new(mapper.Map<List<MeterReaderRecordDto>>(records));
     }
 
+    public async Task<ListResultDto<MeterReaderRecordDto>> GetAlarmListAsync(Guid? clientId, DateTime? startTime, DateTime? endTime)
+    {
+        var records = await dbContext.MeterReaderRecords
+            .Where(record => record.PlanValue > 0 && record.Value > record.PlanValue)
+            .WhereIf(clientId.HasValue, record => record.ClientId == clientId)
+            .WhereIf(startTime.HasValue, record => record.RecordTime >= startTime)
+            .WhereIf(endTime.HasValue, record => record.RecordTime < endTime!.Value.Date.AddDays(1))
+            .OrderByDescending(record => record.RecordTime)
+            .ToListAsync();
+        return new(mapper.Map<List<MeterReaderRecordDto>>(records));
+    }
+
     /// <summary>
     /// The client is the one whose Code is the DeviceNo, if any. The reading before this one is the
     /// client's CurrentValue, the consumption is the difference times the client's Magnification and
