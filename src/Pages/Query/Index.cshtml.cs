@@ -62,9 +62,8 @@ namespace Zalvotia.Ics.MeterReader.Web.Pages.Query
 
             if (endDate.HasValue)
             {
-                // The bound is inclusive, so an end date with no time part matches only uploads at
-                // exactly midnight of that day, not later on that day.
-                query = query.Where(image => image.received_at <= endDate.Value);
+                // The end date covers that whole day: uploads before the next midnight match.
+                query = query.Where(image => image.received_at < endDate.Value.Date.AddDays(1));
             }
             // 添加 TenantId 查询条件
             query = query.Where(image => _context.SmartCameraDevices.Any(device => device.device_id == image.device_id && device.TenantId == _currentTenant.Id));
