@@ -29,6 +29,7 @@ public class ClientTests
         Assert.Contains("function openModal", await client.GetStringAsync("/Pages/MeterReader/meter-reader.js"));
         var form = await client.GetStringAsync($"{Pages}/CreateModal");
         Assert.Matches("<input[^>]*required[^>]*name=\"ViewModel.Name\"", form);
+        Assert.Contains(">Capture interval (days)</label>", form);
 
         Assert.Equal(HttpStatusCode.NoContent, (await client.PostFormAsync($"{Pages}/CreateModal", Client("Water", "W-1"))).StatusCode);
         Assert.Equal(HttpStatusCode.NoContent, (await client.PostFormAsync($"{Pages}/CreateModal", Client("Gas", "G-1", "12.5", "2"))).StatusCode);

@@ -1,3 +1,10 @@
+using System.ComponentModel.DataAnnotations;
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Localization;
+using Zalvotia.Ics.MeterReader.Localization;
+using Zalvotia.Ics.MeterReader.Web;
+
 namespace MeterReader.Tests;
 
 public class MenuTests
@@ -38,5 +45,18 @@ public class MenuTests
         Assert.Contains("A sample page for the MeterReader module", page);
         Assert.DoesNotContain("Meter reader", page);
         Assert.DoesNotContain("/MeterReader/Records", page);
+    }
+
+    [Fact]
+    public async Task Every_display_name_of_the_module_resolves_through_its_resource()
+    {
+        await using var app = new MeterReaderApp();
+        var localizer = app.Services.GetRequiredService<IStringLocalizer<MeterReaderResource>>();
+
+        var names = typeof(MeterReaderWebModule).Assembly.GetTypes().SelectMany(type => type.GetProperties())
+            .Select(property => property.GetCustomAttribute<DisplayAttribute>()?.Name).OfType<string>().Distinct().ToArray();
+
+        Assert.Contains("MeterReaderRecordBatteryLevel", names);
+        Assert.All(names, name => Assert.False(localizer[name].ResourceNotFound, name));
     }
 }
