@@ -81,7 +81,7 @@ namespace MeterReaderWeb.Pages
             {
                 var mqtt = HttpContext.RequestServices.GetRequiredService<IConfiguration>().GetSection("Mqtt");
                 var options = new MqttClientOptionsBuilder()
-                                        .WithClientId("meter_reader_web_app")
+                                        .WithClientId("meter_reader_web_app_" + Guid.NewGuid().ToString("N"))
                                         .WithTcpServer(mqtt["Host"], mqtt.GetValue<int>("Port")) // MQTT broker address and port
                                         .WithCredentials("<mqtt-username>", "<mqtt-password>") // Set username and password
                                         .WithCleanSession(true)

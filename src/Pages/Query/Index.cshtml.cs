@@ -42,9 +42,8 @@ namespace Zalvotia.Ics.MeterReader.Web.Pages.Query
             StartDate = startDate;
             EndDate = endDate;
 
-            // Only a missing page index is defaulted; zero or negative values pass through and
-            // make the skip count negative.
-            PageIndex = pageIndex ?? 1;
+            // A missing, zero or negative page index shows page one.
+            PageIndex = Math.Max(pageIndex ?? 1, 1);
             var query = _context.Images.AsQueryable();
 
             if (!string.IsNullOrEmpty(searchTerm))
