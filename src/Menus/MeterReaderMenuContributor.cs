@@ -21,8 +21,7 @@ public class MeterReaderMenuContributor : IMenuContributor
         var l = context.GetLocalizer<MeterReaderResource>();
         var group = new ApplicationMenuItem("MeterReader", l["Menu:MeterReader"]);
 
-        var SuperMeterReaderRecord = await context.IsGrantedAsync("MeterReader.MeterReaderSuperRecord");
-        if (SuperMeterReaderRecord)
+        if (await context.IsGrantedAsync("MeterReader.MeterReaderSuperRecord"))
         {
             group.AddItem(new ApplicationMenuItem(
             "MeterReader.MeterReaderSuperRecord",
@@ -32,8 +31,7 @@ public class MeterReaderMenuContributor : IMenuContributor
             ));
         }
 
-        var meterReaderRecord = await context.IsGrantedAsync("MeterReader.MeterReaderRecord");
-        if (meterReaderRecord)
+        if (await context.IsGrantedAsync("MeterReader.MeterReaderRecord"))
         {
             group.AddItem(new ApplicationMenuItem(
             "MeterReader.MeterReaderRecord",
@@ -42,8 +40,7 @@ public class MeterReaderMenuContributor : IMenuContributor
             icon: null
             ));
         }
-        var meterReaderAlarmRecord = await context.IsGrantedAsync("MeterReader.MeterReaderAlarmRecord");
-        if (meterReaderAlarmRecord)
+        if (await context.IsGrantedAsync("MeterReader.MeterReaderAlarmRecord"))
         {
             group.AddItem(new ApplicationMenuItem(
             "MeterReader.MeterReaderAlarmRecord",
@@ -52,8 +49,7 @@ public class MeterReaderMenuContributor : IMenuContributor
             icon: null
             ));
         }
-        var meterReaderPlan = await context.IsGrantedAsync("MeterReader.MeterReaderPlan");
-        if(meterReaderPlan)
+        if(await context.IsGrantedAsync("MeterReader.MeterReaderPlan"))
         {
             group.AddItem(new ApplicationMenuItem(
             "MeterReader.MeterReaderPlan",
@@ -62,8 +58,7 @@ public class MeterReaderMenuContributor : IMenuContributor
             icon: null
             ));
         }
-        var meterReaderClient = await context.IsGrantedAsync("MeterReader.MeterReaderClient");
-        if (meterReaderClient)
+        if (await context.IsGrantedAsync("MeterReader.MeterReaderClient"))
         {
             group.AddItem(new ApplicationMenuItem(
             "MeterReader.MeterReaderClient",
