@@ -113,7 +113,7 @@ namespace MeterReaderWeb.Pages
             ushort crc = INITIAL_CRC;
             for (int i = 0; i < length; i++)
             {
-                crc ^= (ushort)data[i];
+                crc ^= data[i];
                 for (int j = 0; j < 8; j++)
                 {
                     if ((crc & 0x0001) != 0)

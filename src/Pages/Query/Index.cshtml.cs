@@ -114,7 +114,7 @@ namespace Zalvotia.Ics.MeterReader.Web.Pages.Query
             if (int.TryParse(words, out int wordsValue))
             {
                 // 将整数转换为小数并除以 10
-                decimal decimalValue = (decimal)wordsValue / 10.0m;
+                decimal decimalValue = wordsValue / 10.0m;
                 // 格式化为保留一位小数
                 return decimalValue.ToString("0.0");
             }
