@@ -22,7 +22,7 @@ public class CreateModalModel : MeterReaderPageModel
     private readonly IMeterReaderClientAppService _clientService;
     private readonly IMeterReaderDataAppService _dataService;
 
-    public List<SelectListItem> ClientDto { get; set; }
+    public List<SelectListItem> ClientList { get; set; }
 
     [BindProperty]
     public ViewModels.CreateMeterReaderRecordViewModel ViewModel { get; set; }
@@ -40,8 +40,8 @@ public class CreateModalModel : MeterReaderPageModel
     {
         // Loads every client for the selection list; the option value is the client's Code, the
         // device number that the upload needs.
-        var client = await _clientService.GetAllListAsync();
-        ClientDto = client.Items.Select(item => new SelectListItem(item.Name, item.Code)).ToList();
+        var clients = await _clientService.GetAllListAsync();
+        ClientList = clients.Items.Select(item => new SelectListItem(item.Name, item.Code)).ToList();
     }
 
     public virtual async Task<IActionResult> OnPostAsync()
